@@ -63,7 +63,6 @@ namespace Bubble.Stubs
                 element.IsPlatformEnabled = true;
             }
             App.MainPage.Layout(new Rectangle(Point.Zero, Device.Info.ScaledScreenSize));
-            App.MainPage.ForceLayout();
             if (Top != shown)
             {
                 shown?.SendDisappearing();
