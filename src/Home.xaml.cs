@@ -79,12 +79,12 @@ namespace Bubble
                 {
                     y = 0;
                 }
-                if (y >= absLayout.Height - imgBubble.Width)
+                if (y >= absLayout.Height - imgBubble.Height)
                 {
-                    y = absLayout.Height - imgBubble.Width;
+                    y = absLayout.Height - imgBubble.Height;
                 }
 
-                AbsoluteLayout.SetLayoutBounds(imgBubble, new Rectangle(x, y, imgBubble.Height, imgBubble.Width));
+                AbsoluteLayout.SetLayoutBounds(imgBubble, new Rectangle(x, y, imgBubble.Width, imgBubble.Height));
 
                 // The side bars follow only their own axis.
                 AbsoluteLayout.SetLayoutBounds(imgBubbleH, new Rectangle(x, 0, imgBubbleH.Width, imgBubbleH.Height));

@@ -61,6 +61,12 @@ public class HomeTests
         phone.Do("-20 20");
         Assert.Contains("label: -90\nlabel: Y \nlabel: 90\n", phone.Screen());
         Assert.Contains("image: smallpoint.png 0,0 25x25", phone.Screen());
+
+        // A bubble taller than wide keeps its shape and stops at the bottom edge.
+        phone = Start();
+        ((NavigationPage)phone.App.MainPage).CurrentPage.FindByName<Image>("imgBubble").WidthRequest = 15;
+        phone.Do("20 -20");
+        Assert.Contains("image: smallpoint.png 165,155 15x25", phone.Screen());
     }
 
     [Fact]
